@@ -94,10 +94,10 @@ public static class Example
 		GameObject sky = Make ("Sky", 0, 50);
 		sky.AddComponent<Renderer> ();
 		sky.AddComponent<TextureOffset> ();
-		Make ("Ground", 0, 0, null, "Platform").AddComponent<Collider> ();
+		Collider ground = Make ("Ground", 0, 0, null, "Platform").AddComponent<Collider> ();
 		Make ("WallCollider", 20, 2, Make ("Wall", 20, 0), "Platform").AddComponent<Collider> ();
 		// the char starts standing on the ground
-		foot.SendMessage ("OnTriggerEnter", GameObject.Find ("Ground").GetComponent<Collider> ());
+		foot.SendMessage ("OnTriggerEnter", ground);
 	}
 
 	static GameObject Find (string name)
