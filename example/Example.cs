@@ -137,8 +137,9 @@ public static class Example
 			Input.touchCount = 1;
 			break;
 		case "click":
-			if (!Clip (w [1]).tap ())
-				Console.WriteLine (w [1] + " does not take the tap");
+		case "hover":
+			if (!Clip (w [1]).tap (w [0] == "click"))
+				Console.WriteLine (w [1] + " does not take the " + (w [0] == "click" ? "tap" : "pointer"));
 			break;
 		case "enter":
 		case "exit":

@@ -163,8 +163,15 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public RigidbodyConstraints constraints;
 
-		// mass 1: an impulse adds to the velocity
-		public void AddForce (float x, float y, float z, ForceMode mode) { velocity = velocity + new Vector3 (x, y, z); }
+		Vector3 impulse;
+
+		// mass 1: impulses pile up and add to the velocity at the physics step, here at the frame's end
+		public void AddForce (float x, float y, float z, ForceMode mode) { impulse = impulse + new Vector3 (x, y, z); }
+		void LateUpdate ()
+		{
+			velocity = velocity + impulse;
+			impulse = new Vector3 ();
+		}
 		public void AddTorque (Vector3 torque) { angularVelocity = angularVelocity + torque; }
 	}
 
@@ -281,7 +288,8 @@ namespace UnityEngine
 		public static bool mouseButtonDown;
 		public static int touchCount;
 
-		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseButtonDown; }
+		// as on a device, a touch is also a press of mouse button 0 (Unity's simulateMouseWithTouches)
+		public static bool GetMouseButtonDown (int button) { return button == 0 && (mouseButtonDown || touchCount > 0); }
 		public static Touch GetTouch (int index) { return new Touch { phase = TouchPhase.Began }; }
 	}
 

@@ -38,15 +38,16 @@ namespace pumpkin.display
 		public void addEventListener (string type, Action<CEvent> listener) { listeners [type] = listeners.GetValueOrDefault (type) + listener; }
 		public void removeEventListener (string type, Action<CEvent> listener) { listeners [type] = listeners.GetValueOrDefault (type) - listener; }
 
-		// for the host: a tap reaches the clip only where it and its parents are shown and take the mouse
-		public bool tap ()
+		// for the host: a tap, or the pointer passing over without a press, reaches the clip only where it and its parents
+		// are shown and take the mouse
+		public bool tap (bool press = true)
 		{
 			for (DisplayObjectContainer p = parent; p != null; p = p.parent)
 				if (!p.visible || !p.mouseChildrenEnabled)
 					return false;
 			if (!visible || !mouseEnabled)
 				return false;
-			foreach (string type in new[] { MouseEvent.MOUSE_ENTER, MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.MOUSE_LEAVE })
+			foreach (string type in press ? new[] { MouseEvent.MOUSE_ENTER, MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.MOUSE_LEAVE } : new[] { MouseEvent.MOUSE_ENTER, MouseEvent.MOUSE_LEAVE })
 				listeners.GetValueOrDefault (type)?.Invoke (new MouseEvent { currentTarget = this });
 			return true;
 		}

@@ -55,6 +55,9 @@ public class GameTests
 		Assert.True (Clip ("cancelDialog").visible);
 		Run ("click cancelDialog");
 		Assert.False (Clip ("cancelDialog").visible);
+		Run ("hover policyDialog/okBtn", "frames 1");
+		Assert.Equal (0, PlayerPrefs.GetInt ("PolicyPass"));
+		Assert.Equal (0, Application.loadedLevel);
 		Run ("click policyDialog/okBtn");
 		Assert.Equal (1, PlayerPrefs.GetInt ("PolicyPass"));
 		Assert.True (Clip ("nowLoading").visible);

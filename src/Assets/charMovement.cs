@@ -78,7 +78,7 @@ public class charMovement : MonoBehaviour {
 			}
 		}
 
-			if(Input.touchCount == 0) return;
+			if(Input.touchCount == 0 || Input.GetMouseButtonDown(0)) return;
 			
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{

@@ -64,7 +64,7 @@ public class PolicyMenu : MonoBehaviour
 
 
 		cancelWindow.addEventListener (MouseEvent.MOUSE_UP, OnTapCancelWindow);
-		okBtn.addEventListener (MouseEvent.MOUSE_ENTER, OnTapOkBtn);
+		okBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
 		privacyBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyBtn);
 		privacyNextBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyNextBtn);
@@ -148,7 +148,7 @@ public class PolicyMenu : MonoBehaviour
 	//for disable
 	private void OnDisable(){
 		cancelWindow.removeEventListener (MouseEvent.MOUSE_UP, OnTapCancelWindow);
-		okBtn.removeEventListener (MouseEvent.MOUSE_ENTER, OnTapOkBtn);
+		okBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
 		privacyBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyBtn);
 		privacyNextBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyNextBtn);
