@@ -165,7 +165,7 @@ namespace UnityEngine
 
 		Vector3 impulse;
 
-		// mass 1: impulses pile up and add to the velocity at the physics step, here at the frame's end
+		// mass 1: impulses pile up and add to the velocity at the physics step, here the frame's LateUpdate pass
 		public void AddForce (float x, float y, float z, ForceMode mode) { impulse = impulse + new Vector3 (x, y, z); }
 		void LateUpdate ()
 		{
