@@ -7,8 +7,8 @@ public class SWFUI_SCALE : MonoBehaviour
 
 	static float ACTUAL_UI_RATIO = 11.3f;
 
-	public static float GetActualUIRatio(int ScreenWidth, float TestScrrenObjectWidth){
-		float ratio = ScreenWidth / TestScrrenObjectWidth;
+	public static float GetActualUIRatio(int ScreenWidth, float TestScreenObjectWidth){
+		float ratio = ScreenWidth / TestScreenObjectWidth;
 		float ratio2 = (ratio/DEFAULT_UI_RATIO);
 
 		float roundRto = Mathf.Round(ratio2* 100)/100;
