@@ -5,7 +5,7 @@ public class charMovement : MonoBehaviour {
 	public float speed = 5f;
 	public float jumpSpeed = 10f;
 	public float doubleJumpSp = 20f;
-	private footCollide fotsc;
+	private footCollide footColli;
 	private int jumpTime;//跳跃次数
 	private int maxJumpTime = 2;//最大跳跃次数
 	public bool isJump;
@@ -15,7 +15,7 @@ public class charMovement : MonoBehaviour {
 	void Start () 
 	{
 		GameObject footsc = GameObject.Find("footCollider");
-		fotsc = footsc.GetComponent<footCollide>();
+		footColli = footsc.GetComponent<footCollide>();
 
 	}
 
@@ -41,7 +41,7 @@ public class charMovement : MonoBehaviour {
 		}
 
 		//计算跳跃次数
-		if(fotsc.isGround)//如果踩到道具
+		if(footColli.isGround)//如果踩到道具
 		{
 			if( isJump)
 			{
@@ -64,7 +64,7 @@ public class charMovement : MonoBehaviour {
 
 		if(Input.GetMouseButtonDown(0))
 		{
-			if(fotsc.isGround)
+			if(footColli.isGround)
 			{
 
 				rigidbody.velocity = new Vector3(rigidbody.velocity.x,0,0);
@@ -82,7 +82,7 @@ public class charMovement : MonoBehaviour {
 			
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				if(fotsc.isGround)
+				if(footColli.isGround)
 				{
 					
 					rigidbody.velocity = new Vector3(rigidbody.velocity.x,0,0);
