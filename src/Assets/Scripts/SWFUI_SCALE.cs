@@ -11,8 +11,7 @@ public class SWFUI_SCALE : MonoBehaviour
 		float ratio = ScreenWidth / TestScreenObjectWidth;
 		float ratio2 = (ratio/DEFAULT_UI_RATIO);
 
-		float roundRto = Mathf.Round(ratio2* 100)/100;
-		ACTUAL_UI_RATIO = roundRto;
+		ACTUAL_UI_RATIO = Mathf.Round(ratio2* 100)/100;
 		return ACTUAL_UI_RATIO;
 
 	}
